@@ -22,5 +22,19 @@ namespace UnityExtensions.Tests
             Assert.Equal(3f, shorter.LastKeyTime());
             Assert.Throws<IndexOutOfRangeException>(() => new AnimationCurve().FirstKeyTime());
         }
+
+        [Fact]
+        public void SetTangentSetsModeBitsAndSmooths()
+        {
+            var curve = Curve((0f, 0f), (1f, 2f), (2f, 4f));
+
+            curve.SetTangent(AnimationCurveExtensions.TangentMode.Smooth, 1);
+            Assert.Equal(7, curve[1].tangentMode);
+            Assert.Equal(2f, curve[1].inTangent);
+            Assert.Equal(2f, curve[1].outTangent);
+
+            curve.SetTangent(AnimationCurveExtensions.TangentMode.Editable, 1);
+            Assert.Equal(0, curve[1].tangentMode);
+        }
     }
 }

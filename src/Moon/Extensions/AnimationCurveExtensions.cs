@@ -140,7 +140,12 @@ namespace Moon.Extensions
         /// <summary> Sets a tangent on a keyframe, based on the supplied method. </summary>
         public static void SetTangent(this AnimationCurve curve, TangentMode tangentMode, int keyframe)
         {
-            // Always smooths with weight 0 and ignores tangentMode.
+            // Sets the key's left and then right tangent mode bits from tangentMode, then smooths
+            // with weight 0.
+            var key = curve[keyframe];
+            key.tangentMode = GetNewTangentKeyMode(key.tangentMode, TangentDirection.Left, tangentMode);
+            key.tangentMode = GetNewTangentKeyMode(key.tangentMode, TangentDirection.Right, tangentMode);
+            curve.MoveKey(keyframe, key);
             curve.SmoothTangents(keyframe, 0);
         }
 

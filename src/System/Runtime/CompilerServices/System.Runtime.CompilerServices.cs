@@ -30,12 +30,10 @@ namespace System.Runtime.CompilerServices
         public bool IsOptional { get; set; }
     }
 
-    /// <summary>
-    /// Has no constructor taking a name, so ParameterName is never set and stays null.
-    /// </summary>
     [AttributeUsage(AttributeTargets.Parameter, AllowMultiple = false, Inherited = false)]
     internal sealed class CallerArgumentExpressionAttribute : Attribute
     {
+        public CallerArgumentExpressionAttribute(string parameterName) => ParameterName = parameterName;
         public string ParameterName { get; }
     }
 }
