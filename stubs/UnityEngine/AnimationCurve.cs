@@ -71,10 +71,12 @@ namespace UnityEngine
 
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value, 0f, 0f));
 
-        /// <summary>Inserts in time order, after any key of the same time, and returns the index.</summary>
+        /// <summary>Inserts in time order and returns the index, or -1 without adding when a key has that time.</summary>
         public int AddKey(Keyframe key)
         {
-            var index = _keys.FindLastIndex(k => k.time <= key.time) + 1;
+            if (_keys.Exists(k => k.time == key.time))
+                return -1;
+            var index = _keys.FindLastIndex(k => k.time < key.time) + 1;
             _keys.Insert(index, key);
             return index;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Moon.Extensions;
 using UnityEngine;
 using Xunit;
@@ -78,7 +79,7 @@ namespace UnityExtensions.Tests
         }
 
         [Fact]
-        public void SynchronizeTransition()
+        public async Task SynchronizeTransition()
         {
             var source = new AnimationCurve(new Keyframe(0f, 1f, 0f, 0f), new Keyframe(10f, 2f, 4f, 5f), new Keyframe(20f, 3f, 0f, 0f));
 
@@ -92,6 +93,11 @@ namespace UnityExtensions.Tests
             shorter.SynchronizeTransitionInto(source);
             Assert.Equal(new[] { 0f, 10f, 20f }, Array.ConvertAll(shorter.keys, k => k.time));
             Assert.Equal(new[] { 0f, 6f, 7f }, Array.ConvertAll(shorter.keys, k => k.value));
+
+            var padFromZero = Curve((0f, 5f), (1f, 6f));
+            await Task.Run(() => padFromZero.SynchronizeTransitionInto(source)).WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.Equal(new[] { 0f, 10f, 20f }, Array.ConvertAll(padFromZero.keys, k => k.time));
+            Assert.Equal(new[] { 5f, 6f, 0f }, Array.ConvertAll(padFromZero.keys, k => k.value));
 
             var pad = Curve((0f, 5f), (1f, 6f));
             pad.SynchronizeTransitionFrom(source);

@@ -151,8 +151,8 @@ namespace Moon.Extensions
 
         public static void SynchronizeTransitionInto(this AnimationCurve pad, AnimationCurve source)
         {
-            // Trims or pads pad to the same key count as source. Padded keys are added at time 0
-            // and are then retimed by the loop below.
+            // Trims or pads pad to the same key count as source. Padded keys are added at time 0,
+            // or after the last key when time 0 already has one, and are then retimed by the loop below.
             while (pad.length > source.length)
             {
                 pad.RemoveKey(pad.length - 1);
@@ -160,7 +160,8 @@ namespace Moon.Extensions
 
             while (pad.length < source.length)
             {
-                pad.AddKey(0f, 0f);
+                if (pad.AddKey(0f, 0f) < 0)
+                    pad.AddKey(pad[pad.length - 1].time + 1f, 0f);
             }
 
             for (int i = 0; i < pad.length; i++)
