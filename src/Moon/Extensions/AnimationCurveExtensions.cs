@@ -161,7 +161,7 @@ namespace Moon.Extensions
             while (pad.length < source.length)
             {
                 if (pad.AddKey(0f, 0f) < 0)
-                    pad.AddKey(pad[pad.length - 1].time + 1f, 0f);
+                    pad.AddKey(pad.LastKeyTime() + 1f, 0f);
             }
 
             for (int i = 0; i < pad.length; i++)
