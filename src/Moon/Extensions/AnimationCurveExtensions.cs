@@ -50,19 +50,15 @@ namespace Moon.Extensions
         /// <summary> Time of first keyframe </summary>
         public static float FirstKeyTime(this AnimationCurve curve)
         {
-            var keyframes = curve.keys;
             // Throws when the curve has no keys.
-            var animationStart = keyframes[0].time;
-            return animationStart;
+            return curve.keys[0].time;
         }
 
         /// <summary> Time of last keyframe </summary>
         public static float LastKeyTime(this AnimationCurve curve)
         {
-            var keyframes = curve.keys;
             // Throws when the curve has no keys.
-            var animationEnd = keyframes[^1].time;
-            return animationEnd;
+            return curve.keys[^1].time;
         }
 
         /// <summary> Scale the time of an animation from its first keyframe/point to the duration. </summary>
@@ -75,11 +71,7 @@ namespace Moon.Extensions
             var oldStart = curve.FirstKeyTime();
             var oldDuration = curve.CurveDuration();
 
-            const int zero = 0;
-            Keyframe startingKeyframe = CopyKeyframeWithTime(frames[zero], start);
-            frames[zero] = startingKeyframe;
-            var newStart = startingKeyframe.time;
-            var newDuration = duration;
+            frames[0] = CopyKeyframeWithTime(frames[0], start);
 
             // A zero-length curve has no span to scale from, so inner keys keep their times and no
             // division by zero happens.
@@ -90,14 +82,14 @@ namespace Moon.Extensions
                 {
                     var t = frames[i].time;
                     frames[i] = CopyKeyframeWithTime(frames[i],
-                        (t - oldStart) / oldDuration * newDuration + newStart);
+                        (t - oldStart) / oldDuration * duration + start);
                     i++;
                 }
             }
 
             // A single-key curve only moves that key to start and ignores duration.
             if (frames.Length > 1)
-                frames[frames.Length - 1] = CopyKeyframeWithTime(frames[frames.Length - 1], newStart + newDuration);
+                frames[frames.Length - 1] = CopyKeyframeWithTime(frames[frames.Length - 1], start + duration);
 
             // The keys property returns a copy, so the changes take effect only when the array is
             // assigned back.
@@ -132,9 +124,7 @@ namespace Moon.Extensions
             // curve's range.
             float dy = curve.Evaluate(time + delta) - curve.Evaluate(time - delta);
             float dx = 2 * delta;
-            var slopeValue = dy / dx;
-
-            return slopeValue;
+            return dy / dx;
         }
 
         /// <summary> Sets a tangent on a keyframe, based on the supplied method. </summary>
@@ -201,7 +191,7 @@ namespace Moon.Extensions
             // Curves with no keys are skipped. The result is sorted ascending with exact duplicate
             // times removed.
             var validCurves = curves.Where(x => x.length > 0).ToList();
-            var allKeyframeTimes = validCurves.Select(x => x.keys.Select(y => y.time)).AsEnumerable();
+            var allKeyframeTimes = validCurves.Select(x => x.keys.Select(y => y.time));
             return allKeyframeTimes.SelectMany(x => x).Distinct().OrderBy(x => x).ToArray();
         }
 
@@ -212,17 +202,15 @@ namespace Moon.Extensions
         /// </summary>
         private static int GetNewTangentKeyMode(int currentTangentMode, TangentDirection leftRight, TangentMode mode)
         {
-            // The new tangent mode
-            int newTangentMode =
+            return
                 (leftRight == TangentDirection.Left) // Setting for left or right tangent
                     ? (mode == TangentMode.Editable)
                         ? (currentTangentMode & ~1) // Clear left tangent bits for editable left tangent
-                        : (currentTangentMode &= ~1) |
+                        : (currentTangentMode & ~1) |
                           1 // Clear left tangent bit and set left tangent to auto for non editable
                     : (mode == TangentMode.Editable)
                         ? (currentTangentMode & ~6) // Clear right tangent bits for editable right tangent
                         : (currentTangentMode & ~6) | 6; // Clear right tangent bit and set right tangent to auto
-            return newTangentMode;
         }
 
         /// <summary>
