@@ -20,9 +20,9 @@ namespace seldaNo.extensions
         public static List<T> GetComponentsInChildren<T>(this Scene scene, GetComponentMode mode = GetComponentMode.ExcludeInactive) where T : class
         {
             List<T> objs = new List<T>(32);
-            foreach (var VARIABLE in scene.GetRootGameObjects())
+            foreach (var rootObject in scene.GetRootGameObjects())
             {
-                objs.AddRange(VARIABLE.GetComponentsInChildren<T>(mode == GetComponentMode.IncludeInactive));
+                objs.AddRange(rootObject.GetComponentsInChildren<T>(mode == GetComponentMode.IncludeInactive));
             }
 
             return objs;
@@ -34,9 +34,9 @@ namespace seldaNo.extensions
         /// </summary>
         public static T GetComponentInChildren<T>(this Scene scene, GetComponentMode mode = GetComponentMode.ExcludeInactive) where T : class
         {
-            foreach (var VARIABLE in scene.GetRootGameObjects())
+            foreach (var rootObject in scene.GetRootGameObjects())
             {
-                var gotComp = VARIABLE.GetComponentInChildren<T>(mode == GetComponentMode.IncludeInactive);
+                var gotComp = rootObject.GetComponentInChildren<T>(mode == GetComponentMode.IncludeInactive);
                 // Only the first root that returns a component ends the search; later roots are
                 // never visited.
                 if (gotComp != null)
